@@ -69,7 +69,8 @@ public static class Program
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
-	private static GameObject Named(string name)
+	// The first live object of that name, active or not.
+	public static GameObject Named(string name)
 	{
 		return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
 	}

@@ -90,10 +90,9 @@ public abstract class Play : IDisposable
 		Assert.Equal("Stage" + no, Scene);
 	}
 
-	// The live object of that name, active or not.
 	protected static GameObject Obj(string name)
 	{
-		return Engine.Objects.First(o => o.name == name);
+		return Program.Named(name);
 	}
 
 	protected static T Get<T>(string name)

@@ -27,10 +27,6 @@ namespace UnityEngine
 				}
 				Engine.objects.Remove(go);
 			}
-			else if (obj is Component component)
-			{
-				component.gameObject.components.Remove(component);
-			}
 			obj.destroyed = true;
 		}
 
