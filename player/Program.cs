@@ -11,8 +11,7 @@ public static class Program
 {
 	public static void Main()
 	{
-		Scenes.Register();
-		Engine.Boot(typeof(CommonManager).Assembly, "TitleLayer");
+		Boot();
 		string line;
 		while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
 		{
@@ -34,6 +33,12 @@ public static class Program
 				Console.WriteLine("[error] " + e.Message);
 			}
 		}
+	}
+
+	public static void Boot()
+	{
+		Scenes.Register();
+		Engine.Boot(typeof(CommonManager).Assembly, "TitleLayer");
 	}
 
 	public static void Run(string[] word)
@@ -64,7 +69,7 @@ public static class Program
 		}
 	}
 
-	private static float Number(string text)
+	public static float Number(string text)
 	{
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}

@@ -1,5 +1,4 @@
 // One test for each job of design.md, played through player's scenes and commands.
-using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -204,16 +203,11 @@ public class JobTests : Play
 			Rigidbody2D block = Get<Rigidbody2D>(word[2]);
 			Vector3 after = block.transform.position;
 			float moved = word[3][0] == 'x' ? after.x - before.x : after.y - before.y;
-			bool done = word[3] == "v" ? block.velocity.x == Number(word[4]) && block.velocity.y == Number(word[5])
-				: word[3] == "w" ? block.angularVelocity == Number(word[4])
+			bool done = word[3] == "v" ? block.velocity.x == Program.Number(word[4]) && block.velocity.y == Program.Number(word[5])
+				: word[3] == "w" ? block.angularVelocity == Program.Number(word[4])
 				: word[3][1] == '+' ? moved > 0f : moved < 0f;
 			Assert.True(done, line);
 		}
-	}
-
-	private static float Number(string text)
-	{
-		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
 	[Fact]

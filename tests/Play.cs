@@ -28,7 +28,6 @@ public abstract class Play : IDisposable
 		InterstitialAd.LoadFails = false;
 		// The icon list goes to a closed port on this machine unless a test serves it.
 		Serve("http://127.0.0.1:" + FreePort());
-		Scenes.Register();
 	}
 
 	public void Dispose()
@@ -63,7 +62,7 @@ public abstract class Play : IDisposable
 
 	protected static void Boot()
 	{
-		Engine.Boot(typeof(CommonManager).Assembly, "TitleLayer");
+		Program.Boot();
 	}
 
 	protected static void Do(params string[] commands)
