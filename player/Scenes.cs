@@ -1,6 +1,7 @@
 // The host's part of the scenes: for each scene, just the objects that the game's scripts look up,
 // with their components and the fields a scene sets in the Inspector. Sprites are blank placeholders.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -66,6 +67,15 @@ public static class Scenes
 		return Make(name, parent, typeof(T)).GetComponent<T>();
 	}
 
+	// A block: a kinematic body at (x, y), with any mover given.
+	private static GameObject Block(string name, float x, float y, params Type[] movers)
+	{
+		GameObject block = Make(name, null, movers.Prepend(typeof(Rigidbody2D)).ToArray());
+		block.transform.position = new Vector3(x, y);
+		block.GetComponent<Rigidbody2D>().isKinematic = true;
+		return block;
+	}
+
 	private static Sprite Blank(string name)
 	{
 		return new Sprite { name = name, texture = new Texture2D(new byte[0]) { name = name } };
@@ -113,9 +123,7 @@ public static class Scenes
 		foreach (var (name, x, y, range) in _blocks[no - 1])
 		{
 			Type mover = no == 7 || no == 9 ? typeof(MoveYoko) : typeof(MoveTate);
-			GameObject block = range == 0f ? Make(name, null, typeof(Rigidbody2D)) : Make(name, null, typeof(Rigidbody2D), mover);
-			block.transform.position = new Vector3(x, y);
-			block.GetComponent<Rigidbody2D>().isKinematic = true;
+			GameObject block = range == 0f ? Block(name, x, y) : Block(name, x, y, mover);
 			MoveTate tate = block.GetComponent<MoveTate>();
 			if (tate != null)
 			{
@@ -136,9 +144,7 @@ public static class Scenes
 		Frame(typeof(ClearLayer), false);
 		GameObject ball = Make("BallObj", null, typeof(Rigidbody2D), typeof(BallClear));
 		GameObject.Find("Main Camera").GetComponent<ClearLayer>()._ball = ball.GetComponent<Rigidbody2D>();
-		GameObject block = Make("BlockRed", null, typeof(Rigidbody2D));
-		block.transform.position = new Vector3(2f, -3f);
-		block.GetComponent<Rigidbody2D>().isKinematic = true;
+		Block("BlockRed", 2f, -3f);
 		Make("Goal", null).tag = "Goal";
 	}
 }
