@@ -122,19 +122,21 @@ public static class Scenes
 		Make("Goal", null).tag = "Goal";
 		foreach (var (name, x, y, range) in _blocks[no - 1])
 		{
-			Type mover = no == 7 || no == 9 ? typeof(MoveYoko) : typeof(MoveTate);
-			GameObject block = range == 0f ? Block(name, x, y) : Block(name, x, y, mover);
-			MoveTate tate = block.GetComponent<MoveTate>();
-			if (tate != null)
+			if (range == 0f)
 			{
-				tate._speed = 0.05f;
-				tate._range = range;
+				Block(name, x, y);
 			}
-			MoveYoko yoko = block.GetComponent<MoveYoko>();
-			if (yoko != null)
+			else if (no == 7 || no == 9)
 			{
+				MoveYoko yoko = Block(name, x, y, typeof(MoveYoko)).GetComponent<MoveYoko>();
 				yoko._speed = 0.05f;
 				yoko._range = range;
+			}
+			else
+			{
+				MoveTate tate = Block(name, x, y, typeof(MoveTate)).GetComponent<MoveTate>();
+				tate._speed = 0.05f;
+				tate._range = range;
 			}
 		}
 	}
