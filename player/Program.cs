@@ -9,8 +9,17 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	public static void Main()
+	// dotnet run --project player -- [PLATFORM [WIDTH HEIGHT]]: the device to play, before the boot.
+	public static void Main(string[] args)
 	{
+		if (args.Length > 0)
+		{
+			Application.platform = Enum.Parse<RuntimePlatform>(args[0]);
+		}
+		if (args.Length > 2)
+		{
+			Screen.SetResolution(int.Parse(args[1], CultureInfo.InvariantCulture), int.Parse(args[2], CultureInfo.InvariantCulture), true);
+		}
 		Boot();
 		string line;
 		while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
