@@ -67,12 +67,14 @@ public class TitleLayer : LayerBase {
 		// HTTPリクエスト異常終了時
 		if (request.isNetworkError || request.isHttpError){
 			Debug.Log("Iconテキスト取得エラー : " + request.error); 
+			request.Dispose();
 			LocalIcon();
 			yield break;
 		}
 		
 		// 自アプリに含まれていなかったら広告に表示する
 		var lines = request.downloadHandler.text.Split('\n');
+		request.Dispose();
 		int cnt = 0;
 		List<string> pickupIconList = new List<string>();
 		foreach (var line in lines){
@@ -105,6 +107,11 @@ public class TitleLayer : LayerBase {
 		// 表示する数だけのアイコン抽出
 		int dispNum = 4 - _dispIconList.Count;
 		for (int i = 0; i < dispNum; i++) {
+			
+			// 未表示のアプリが残っていなければ抽出を終える
+			if (!pickupIconList.Exists(pickLine => !_dispIconList.Exists(iconObject => pickLine.Split(' ')[0].Equals(iconObject.GetAppId())))) {
+				break;
+			}
 			
 			// ランダムに抽出する
 			int randIdx = RandomIdx(pickupIconList);
@@ -166,6 +173,7 @@ public class TitleLayer : LayerBase {
 				_iconNew.gameObject.SetActive(true);
 			}
 		}
+		req.Dispose();
 	}
 
 	// アイコンボタンが押された

@@ -52,6 +52,20 @@ public class JobTests : Play
 		Assert.True(title._iconNew.gameObject.activeSelf);
 		Do("call BtnIcon 0");
 		Assert.Contains("[url] https://store.example/first", Printed);
+
+		// Fewer other apps than free slots: the title shows those it has and leaves the rest hidden.
+		string few = "first http://x/img/first.png https://store.example/first First 1 1\n"
+			+ "b http://x/img/b.png https://store.example/b B 0 2\n";
+		using (Server server = new Server(path => (200, path == "/icon/txt/list_ios.txt" ? few : "image")))
+		{
+			Serve(server.Base);
+			Boot();
+			Do("wait 0.1");
+		}
+		title = Get<TitleLayer>("Main Camera");
+		Assert.Equal(new[] { "First", "B" }, title._iconNameList.Take(2).Select(t => t.text));
+		Assert.True(title._iconList[1].gameObject.activeSelf);
+		Assert.False(title._iconList[2].gameObject.activeSelf);
 	}
 
 	[Fact]

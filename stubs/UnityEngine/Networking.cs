@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine.Networking
 {
-	public class UnityWebRequest
+	public class UnityWebRequest : IDisposable
 	{
 		private static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -59,6 +59,11 @@ namespace UnityEngine.Networking
 				error = e.Message;
 			}
 			return new AsyncOperation { isDone = true };
+		}
+
+		// The response is read and released inside SendWebRequest: nothing is left to release.
+		public void Dispose()
+		{
 		}
 	}
 
