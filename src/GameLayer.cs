@@ -128,6 +128,11 @@ public class GameLayer : LayerBase
 						GameOver();
 					}
 				}
+				else
+				{
+					// Horizontal movement resets the stop count as well.
+					_stopCnt = 0;
+				}
 			}
 			else
 			{
