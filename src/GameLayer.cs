@@ -188,15 +188,15 @@ public class GameLayer : LayerBase
 		_mojiClear.DispMoji();
 
 		//開放済みステージ番号を取得
-		int maxStageNo = PlayerPrefs.GetInt("DB_MAX_STAGE_NO", 1);
+		int maxStageNo = PlayerPrefs.GetInt(Util.DB_MAX_STAGE_NO, 1);
 		//クリアしたステージが開放済みステージを超えていたら記録する
 		if(maxStageNo <= _stageNo)
 		{
-			PlayerPrefs.SetInt("DB_MAX_STAGE_NO", _stageNo+1);
+			PlayerPrefs.SetInt(Util.DB_MAX_STAGE_NO, _stageNo+1);
 		}
 
 		// Stage 20 is the last one and leads to the ending instead of stage select.
-		if(_stageNo == 20)
+		if(_stageNo == Util.MAX_STAGE)
 		{
 			Invoke("GoClear", 1.5f);
 		}

@@ -15,6 +15,6 @@ public class HelpLayer : LayerBase
 		base.Awake();
 
 		// Records that help has been shown by storing 1 under DB_HELP_LAYER.
-		PlayerPrefs.SetInt("DB_HELP_LAYER", 1);
+		PlayerPrefs.SetInt(Util.DB_HELP_LAYER, 1);
 	}
 }

@@ -27,7 +27,7 @@ public class SelectLayer : LayerBase
 	private void Start()
 	{
 		//開放済みステージ番号を取得
-		int maxStageNo = PlayerPrefs.GetInt("DB_MAX_STAGE_NO", 1);
+		int maxStageNo = PlayerPrefs.GetInt(Util.DB_MAX_STAGE_NO, 1);
 		//デバッグ用処理
 		if(Util.DEBUG_SELECT != 0)
 		{
@@ -55,7 +55,7 @@ public class SelectLayer : LayerBase
 		{
 			// Buttons must be named "Btn1" to "Btn20"; each child is compared against all twenty
 			// names.
-			for(int i=1; i<=20; i++)
+			for(int i=1; i<=Util.MAX_STAGE; i++)
 			{
 				//開放済みのステージのボタン
 				if(i <= maxStageNo)
