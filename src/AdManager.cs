@@ -24,7 +24,7 @@ public class AdManager : MonoBehaviour {
 	
 	// 初期化処理
 	[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
-	static void RuntimeTest() {
+	static void CreateInstance() {
 		
 		// 初期化処理
 		var adManager = new GameObject("AdManager", typeof(AdManager));

@@ -14,7 +14,7 @@ public class AudioManager : MonoBehaviour {
 	
 	// 初期化処理
 	[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
-	static void RuntimeTest() {
+	static void CreateInstance() {
 		
 		// 初期化処理
 		var audioManager = new GameObject("AudioManager", typeof(AudioManager));

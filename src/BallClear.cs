@@ -16,10 +16,10 @@ public class BallClear : MonoBehaviour
         foreach (ContactPoint2D cont2D in cont2Ds)
         {
             // 衝突座標の反発力
-            float impluse = cont2D.normalImpulse;
+            float impulse = cont2D.normalImpulse;
 
             // 衝撃が大きければ
-            if (impluse > 0.005f)
+            if (impulse > 0.005f)
             {
                 // サウンド再生
                 AudioManager.GetInstance().SoundBall();

@@ -13,7 +13,7 @@ public class CommonManager : MonoBehaviour {
 
 	// 初期化処理
 	[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
-	static void RuntimeTest() {
+	static void CreateInstance() {
 		
 		// 初期化処理
 		var commonManager = new GameObject("CommonManager", typeof(CommonManager));

@@ -97,8 +97,8 @@ public class TitleLayer : LayerBase {
 				
 			// その他アイコン
 			}else {
-				int cnt2 = int.Parse(param[5]);
-				for (int i = 0; i < cnt2; i++) {
+				int weight = int.Parse(param[5]);
+				for (int i = 0; i < weight; i++) {
 					pickupIconList.Add(line);
 				}
 			}
