@@ -8,7 +8,7 @@ using Xunit;
 public class JobTests : Play
 {
 	[Fact]
-	public void Job1_BootMakesTheKeptManagersThenShowsTheTitle()
+	public void BootMakesTheKeptManagersThenShowsTheTitle()
 	{
 		Boot();
 		CommonManager common = CommonManager.GetInstance();
@@ -25,7 +25,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job2_TheServedIconListShowsItsFirstLineAndThreeOthersByWeight()
+	public void TheServedIconListShowsItsFirstLineAndThreeOthersByWeight()
 	{
 		string list = "colorbox http://x/img/own.png https://store.example/own Own 1 9\n"
 			+ "first http://x/img/first.png https://store.example/first First 1 1\n"
@@ -69,7 +69,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job3_PolicyAndStoreOpenTheirUrlsAfterTheButtonSound()
+	public void PolicyAndStoreOpenTheirUrlsAfterTheButtonSound()
 	{
 		Boot();
 		Do("call GoPolicy");
@@ -84,7 +84,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job4_ScreenChangesLoadTheirScenesWithTheButtonSoundUnlessSilent()
+	public void ScreenChangesLoadTheirScenesWithTheButtonSoundUnlessSilent()
 	{
 		Boot();
 		var changes = new[]
@@ -104,7 +104,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job5_SelectUnlocksStagesUpToTheSavedMaxAndShowsTheNewestRed()
+	public void SelectUnlocksStagesUpToTheSavedMaxAndShowsTheNewestRed()
 	{
 		PlayerPrefs.SetInt(Util.DB_MAX_STAGE_NO, 3);
 		PlayerPrefs.SetInt(Util.DB_HELP_LAYER, 1);
@@ -118,7 +118,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job6_TheFirstGameGoesThroughHelpAndLaterOnesStartDirectly()
+	public void TheFirstGameGoesThroughHelpAndLaterOnesStartDirectly()
 	{
 		Boot();
 		Do("call GoSelect", "wait 0.3", "call GoGame 2", "wait 0.3");
@@ -131,7 +131,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job7_TheStageHoldsTheBallThenReleasesItAndMissesOnceItLeavesTheField()
+	public void TheStageHoldsTheBallThenReleasesItAndMissesOnceItLeavesTheField()
 	{
 		Boot();
 		Stage(2);
@@ -153,7 +153,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job8_TouchingTheGoalInPlayClearsOnceUnlocksTheNextStageAndGoesToSelect()
+	public void TouchingTheGoalInPlayClearsOnceUnlocksTheNextStageAndGoesToSelect()
 	{
 		Boot();
 		Stage(1);
@@ -170,7 +170,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job9_EachStagesButtonsMoveTheirBlocksAsTheStageSays()
+	public void EachStagesButtonsMoveTheirBlocksAsTheStageSays()
 	{
 		// stage, button, then the block and: v (velocity), w (angular velocity), or the way it slides;
 		// a button alone has an empty handler.
@@ -225,7 +225,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job10_EverySixthResultVisitShowsTheReloadedInterstitialAndReplayRestartsTheStage()
+	public void EverySixthResultVisitShowsTheReloadedInterstitialAndReplayRestartsTheStage()
 	{
 		Boot();
 		Stage(3);
@@ -240,7 +240,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job11_TheEndingClapsLaunchesTheBallAndSlidesTheRedBlockAfterItsDelay()
+	public void TheEndingClapsLaunchesTheBallAndSlidesTheRedBlockAfterItsDelay()
 	{
 		Boot();
 		Do("call GoClear", "wait 0.1");
@@ -261,7 +261,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job12_LayerBaseLetterboxesAWideScreenAndEnlargesTheViewOfATallOne()
+	public void LayerBaseLetterboxesAWideScreenAndEnlargesTheViewOfATallOne()
 	{
 		Screen.SetResolution(768, 1024, false);
 		Boot();
@@ -281,7 +281,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job12_TheAndroidBackKeyGoesToTheResultInAStageAndQuitsElsewhere()
+	public void TheAndroidBackKeyGoesToTheResultInAStageAndQuitsElsewhere()
 	{
 		Boot();
 		Stage(1);
@@ -297,7 +297,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job13_InPlayABallContactAboveTheThresholdPlaysTheBallSound()
+	public void InPlayABallContactAboveTheThresholdPlaysTheBallSound()
 	{
 		Boot();
 		Stage(1);
@@ -306,7 +306,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job14_AFailedInterstitialLoadIsLoggedAndTheNextResultVisitRequestsAgain()
+	public void AFailedInterstitialLoadIsLoggedAndTheNextResultVisitRequestsAgain()
 	{
 		GoogleMobileAds.Api.InterstitialAd.LoadFails = true;
 		Boot();
